@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public class MouseClickDispatcher : MonoBehaviour
+{
+    public void SetActive(bool theFlag)
+    {
+        GetComponent<EventSystem>().enabled = theFlag;
+    }
+}
