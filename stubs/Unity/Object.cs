@@ -70,7 +70,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() => itsComponents.OfType<T>().FirstOrDefault();
 
-        // A copy of the tree and its components, woken by Instantiate once it is in place.
+        // A copy of the (dormant) prefab's tree and components, woken by Instantiate once it is in place.
         internal GameObject Clone()
         {
             var clone = new GameObject(name) { itsActiveSelf = itsActiveSelf };
@@ -78,9 +78,6 @@ namespace UnityEngine
             foreach (var e in itsComponents.Where(e => e != transform)) {
                 var copy = e.Copy();
                 copy.gameObject = clone;
-                if (copy is MonoBehaviour behaviour) {
-                    (behaviour.itsAwoken, behaviour.itsStarted) = (false, false);
-                }
                 clone.itsComponents.Add(copy);
             }
             transform.itsChildren.ForEach(e => e.gameObject.Clone().transform.SetParent(clone.transform));
