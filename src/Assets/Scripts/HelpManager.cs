@@ -61,17 +61,17 @@ public class HelpManager : MonoBehaviour
 
         // Make label image objects.
         var panel = transform.Find("HelpPanel");
-        var rect0 = default(Rect);
-        rect0.Set(2+512, 2, 508, 60);
-        panel.Find("HelpLabel").GetComponent<Image>().sprite = Sprite.Create(base_tex, rect0, pivot, ppu, 0, meshType);
-        rect0.Set(2+  0+2, 2, 120, 60);
-        panel.Find("PageLabel1").GetComponent<Image>().sprite = Sprite.Create(base_tex, rect0, pivot, ppu, 0, meshType);
-        rect0.Set(2+128+2, 2, 120, 60);
-        panel.Find("PageLabel2").GetComponent<Image>().sprite = Sprite.Create(base_tex, rect0, pivot, ppu, 0, meshType);
-        rect0.Set(2+256+2, 2, 120, 60);
-        panel.Find("PageLabel3").GetComponent<Image>().sprite = Sprite.Create(base_tex, rect0, pivot, ppu, 0, meshType);
-        rect0.Set(2+384+2, 2, 120, 60);
-        panel.Find("PageLabel4").GetComponent<Image>().sprite = Sprite.Create(base_tex, rect0, pivot, ppu, 0, meshType);
+        var labelRect = default(Rect);
+        labelRect.Set(2+512, 2, 508, 60);
+        panel.Find("HelpLabel").GetComponent<Image>().sprite = Sprite.Create(base_tex, labelRect, pivot, ppu, 0, meshType);
+        labelRect.Set(2+  0+2, 2, 120, 60);
+        panel.Find("PageLabel1").GetComponent<Image>().sprite = Sprite.Create(base_tex, labelRect, pivot, ppu, 0, meshType);
+        labelRect.Set(2+128+2, 2, 120, 60);
+        panel.Find("PageLabel2").GetComponent<Image>().sprite = Sprite.Create(base_tex, labelRect, pivot, ppu, 0, meshType);
+        labelRect.Set(2+256+2, 2, 120, 60);
+        panel.Find("PageLabel3").GetComponent<Image>().sprite = Sprite.Create(base_tex, labelRect, pivot, ppu, 0, meshType);
+        labelRect.Set(2+384+2, 2, 120, 60);
+        panel.Find("PageLabel4").GetComponent<Image>().sprite = Sprite.Create(base_tex, labelRect, pivot, ppu, 0, meshType);
 
     }
 
