@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The jobs of the field (J1-J5, J9), clicked through the host's Main scene.
+// The jobs of the field, clicked through the host's Main scene.
 public class GameTests : System.IDisposable
 {
     private const string itsAllAtTwo = "2 2 2 2\n2 2 2 2\n2 2 2 2\n2 2 2 2\n";

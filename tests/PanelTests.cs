@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The help, audio volume and window size panels (J6-J8), clicked through the host's Main scene.
+// The help, audio volume and window size panels, clicked through the host's Main scene.
 public class PanelTests : System.IDisposable
 {
     private MainScene itsScene = new MainScene();
